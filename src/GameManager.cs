@@ -18,6 +18,11 @@ public class GameManager : MonoBehaviour
 	
 	public static int gameMode=0; //0=legend  1=crazy
 	
+	public class GameMode {
+		public const int Limit	=  0;
+		public const int Crazy	=  1;
+	}
+	
 	void Awake ()
 	{
 		Instance = this;
@@ -375,6 +380,7 @@ public class GameManager : MonoBehaviour
 				m_speed=crazyIniSpeed+10+crazyCount*2;
 			}
 		}
+		now_speed=isSlowIng?m_speed/3:m_speed;
 	}
 	
 	public void AddScore(int point)

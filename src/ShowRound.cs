@@ -31,7 +31,7 @@ public class ShowRound : MonoBehaviour
         {
             Destroy(gameObject);
             // Destroy is deferred to the end of the frame, so this line still runs.
-            GameManager.gameState = GameManager.GameState.GameStart;
+            GameManager.gameState = GameState.GAMEISRUNNING;
         }
     }
 
