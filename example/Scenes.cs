@@ -70,7 +70,7 @@ public static class Scenes
 	static T Place<T>(GameObject owner) where T : MonoBehaviour
 	{
 		T script = owner.AddComponent<T>();
-		foreach (FieldInfo field in typeof(T).GetFields())
+		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
 		{
 			if (!typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || typeof(Component).IsAssignableFrom(field.FieldType))
 				continue;

@@ -12,8 +12,8 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		// Clones the original's GameObject with all its components, field values copied, and
-		// wakes the clone at once.
+		// Clones the original's GameObject with all its components, the fields of each copied
+		// (not the engine's own), and wakes the clone at once.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Component part = original as Component;
@@ -26,7 +26,7 @@ namespace UnityEngine
 				if (component is Transform)
 					continue;
 				Component copy = clone.AddComponent(component.GetType());
-				for (Type type = component.GetType(); type != typeof(Component); type = type.BaseType)
+				for (Type type = component.GetType(); type != typeof(Component) && type != typeof(MonoBehaviour); type = type.BaseType)
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						field.SetValue(copy, field.GetValue(component));
 			}
