@@ -34,11 +34,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject obj in GameObject.scene)
-				foreach (Component component in obj.components)
-					if (component is MonoBehaviour)
-						scripts.Add((MonoBehaviour)component);
+			List<MonoBehaviour> scripts = GameObject.SceneComponents<MonoBehaviour>();
 			foreach (MonoBehaviour script in scripts)
 				if (!script.started && !script.destroyed)
 				{

@@ -164,6 +164,17 @@ namespace UnityEngine
 			return scene.Find(obj => obj.name == name);
 		}
 
+		// Every component of that kind in the scene.
+		internal static List<T> SceneComponents<T>() where T : Component
+		{
+			List<T> found = new List<T>();
+			foreach (GameObject obj in scene)
+				foreach (Component component in obj.components)
+					if (component is T)
+						found.Add((T)component);
+			return found;
+		}
+
 		public void SendMessage(string method, object value)
 		{
 			foreach (Component component in components.ToArray())
@@ -200,9 +211,7 @@ namespace UnityEngine
 		// Sends OnTriggerEnter to both sides of each pair that has begun to overlap.
 		internal static void Touch()
 		{
-			List<Collider> colliders = new List<Collider>();
-			foreach (GameObject obj in GameObject.scene)
-				colliders.AddRange(obj.components.FindAll(c => c is Collider).ConvertAll(c => (Collider)c));
+			List<Collider> colliders = GameObject.SceneComponents<Collider>();
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
