@@ -165,7 +165,7 @@ public class GameManager : MonoBehaviour
 		GUI.Label (new Rect (620*scaleX, 358*scaleY, 200*scaleX, 100*scaleY), ""+m_score);
 		if(haveUpLoadScore)
 		{
-			haveUpLoadScore=true;
+			haveUpLoadScore=false;
 			upLoadScore();
 		}
 		if (GUI.Button(new Rect(440*scaleX, 510*scaleY, 200*scaleX, 70*scaleY) ,string.Empty,(mobileLanguage=="zh")?"rank":"rank_en")) {
@@ -301,6 +301,7 @@ public class GameManager : MonoBehaviour
 		Time.timeScale = 0;
 		isSlowIng = false;
 		WindowSwitch=true;
+		haveUpLoadScore=true;
 	}
 	
 	void upLoadAchievement()

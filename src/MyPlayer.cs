@@ -27,6 +27,7 @@ public class MyPlayer : MonoBehaviour
 	private int readyCount=0;
 	
 	private DateTime startTime;
+	private TimeSpan playedTime;
 	private int timeMaxCount=0;
 	
 	void Awake()
@@ -78,6 +79,8 @@ public class MyPlayer : MonoBehaviour
 		if(GameManager.gameState!=1)
 		{
 			startTime=DateTime.Now;
+			if(GameManager.gameState==2)
+				startTime-=playedTime;
 			return;
 		}
 		
@@ -138,6 +141,7 @@ public class MyPlayer : MonoBehaviour
 		checkBound ();
 		
 		TimeSpan ts=(DateTime.Now - startTime);
+		playedTime=ts;
 		int tCount=timeMaxCount-ts.Seconds-1;
 		GameManager.Instance.setTimeCount (tCount);
 		if (tCount <= 0)
@@ -263,10 +267,10 @@ public class MyPlayer : MonoBehaviour
 		
 		for (int i = 0; i < (avgCount-1); i++)
 		{
-			accelerX += avgaccelerX[i];
-			accelerY += avgaccelerY[i];
+			accelerX += avgaccelerX[i+1];
+			accelerY += avgaccelerY[i+1];
 			
-			accelerZ += avgaccelerZ[i];
+			accelerZ += avgaccelerZ[i+1];
 			
 			avgaccelerX[i] = avgaccelerX[i+1];
 			avgaccelerY[i] = avgaccelerY[i+1];

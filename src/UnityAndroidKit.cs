@@ -68,8 +68,6 @@ public static class UnityAndroidKit
         {
             string appName = "com.evrizo.crazyhit";	
             activity.Call("RateApp",appName);
-            // Rating the app also resets the score to zero.
-            GameManager.m_score = 0;
         }
     }
 

@@ -131,11 +131,13 @@ public class GameTests
 		Assert.Equal(0, GameManager.gameState);
 		Run(0.2f);
 		Assert.Equal(1, GameManager.gameState);
+		Tap("timer");
 		ClockGone(30);
 		Assert.Equal(100, GameManager.m_score);
 		Assert.Equal(1, GameManager.crazyCount);
 		Run(0.1f);
 		Assert.Equal(0, GameManager.gameState);
+		Assert.Equal(27, GameManager.Instance.now_speed);
 	}
 
 	[Fact]
@@ -143,6 +145,7 @@ public class GameTests
 	{
 		Application.hasQuit = false;
 		Play("limitmode_en");
+		ClockGone(25);
 		Input.keyDown = KeyCode.Escape;
 		Application.Frame(Step);
 		Assert.Equal(2, GameManager.gameState);
@@ -150,6 +153,8 @@ public class GameTests
 		Tap("contiune_en");
 		Assert.Equal(1, GameManager.gameState);
 		Assert.Equal(1, Time.timeScale);
+		Application.Frame(Step);
+		Assert.Equal(14, GameManager.Instance.now_speed);
 		Input.keyDown = KeyCode.Escape;
 		Application.Frame(Step);
 		Tap("backhome_en");
@@ -167,6 +172,7 @@ public class GameTests
 	public void HourglassSlowsTheRocketsOrOpensTheShopWhenNoneIsLeft()
 	{
 		Play("limitmode_en");
+		Run(0.3f);
 		Tap("timer");
 		Assert.Equal(4, GameManager.myTimerCount);
 		Assert.Equal(4, PlayerPrefs.GetInt("myTimerCount", -1));
@@ -209,6 +215,9 @@ public class GameTests
 		Assert.Equal("level1", Application.loadedLevelName);
 		Assert.Equal(1, GameManager.gameState);
 		Assert.Equal(0, GameManager.m_score);
+		string[] runs = Log(() => { ClockGone(59); Run(0.5f); }).Split("submitted");
+		Assert.Equal(4, GameManager.gameState);
+		Assert.Equal(2, runs.Length);
 	}
 
 	[Fact]
@@ -217,6 +226,7 @@ public class GameTests
 		Play("limitmode_en");
 		GameManager.m_score = 200;
 		Assert.Contains("Store: opens", Log(Die));
+		Assert.Equal(200, GameManager.m_score);
 		Assert.Equal(1, PlayerPrefs.GetInt("RateStatu", 0));
 		Play("limitmode_en");
 		GameManager.m_score = 200;
