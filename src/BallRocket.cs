@@ -55,7 +55,7 @@ public class BallRocket : MonoBehaviour {
 
 	void Update () 
 	{
-		if(GameManager.gameState == 1){
+		if(GameManager.gameState == GameState.GAMEISRUNNING){
 			updateMoveSpeed ();
 			
 			m_transform.Translate (new Vector3(moveh, movev ,0));
@@ -72,13 +72,13 @@ public class BallRocket : MonoBehaviour {
 			Destroy(gameObject);
 		}
 		
-		// Leaving through a bound scores only while playing in game mode 0.
+		// Leaving through a bound scores only while playing in limit mode.
 		if(other.tag.CompareTo("bound") == 0)
 	 	{
 		 	Destroy(gameObject);
-			if(GameManager.gameState == 1)
+			if(GameManager.gameState == GameState.GAMEISRUNNING)
 		 	{
-				if(GameManager.gameMode == 0)
+				if(GameManager.gameMode == GameManager.GameMode.Limit)
 				{
 					GameManager.Instance.AddScore(10);		
 					GameManager.Instance.addOnePassRocket();

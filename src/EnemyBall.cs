@@ -51,7 +51,7 @@ public class EnemyBall : MonoBehaviour {
 			//적의 발사 코드.
 			if(m_player != null)
 			{
-				if(GameManager.gameState == 1)
+				if(GameManager.gameState == GameState.GAMEISRUNNING)
 				{
 					Vector3 rotatione = new Vector3(0, 0, 0);
 					Instantiate(m_ballrocket, m_transform.position, Quaternion.LookRotation(rotatione));

@@ -92,7 +92,7 @@ public class GameManager : MonoBehaviour
 			m_player = obj.GetComponent<MyPlayer>();
 		}
 		m_Audio=audio;
-		if(gameMode==0)
+		if(gameMode==GameMode.Limit)
 		{
 			m_score=0;
 			gameContinue();
@@ -131,9 +131,9 @@ public class GameManager : MonoBehaviour
 		}
 		
 		if (Input.GetKeyDown (KeyCode.Escape)) {
-			if (Time.timeScale > 0 && gameState == 1) {
+			if (Time.timeScale > 0 && gameState == GameState.GAMEISRUNNING) {
 				goPause ();
-			} else if (gameState == 2) {
+			} else if (gameState == GameState.GAMEONPAUSE) {
 				Application.Quit ();
 			}
 		}
@@ -145,7 +145,7 @@ public class GameManager : MonoBehaviour
 		GUI.DrawTexture (new Rect ((Screen.width - circleWidth) / 2, (Screen.height - circleWidth) / 2, circleWidth, circleWidth), centerCircleBG, ScaleMode.StretchToFill);
 		GUI.skin=m_guiSkin;
 		showToolBarButton();
-		if(gameState==3||gameState==4)
+		if(gameState==GameState.GAMEISOVER||gameState==GameState.GAMEISSUCCESS)
 		{
 			if(WindowSwitch==true)
 			{
@@ -206,7 +206,7 @@ public class GameManager : MonoBehaviour
 	
 	public void goShpoping()
 	{
-		if(gameState==1)
+		if(gameState==GameState.GAMEISRUNNING)
 		gamePause();
 		Vector3 pos=new Vector3(0,0,0);
 		GameObject.Instantiate (shopingWindow, m_transform.position, Quaternion.LookRotation (pos));
@@ -237,7 +237,7 @@ public class GameManager : MonoBehaviour
 				showTimer();
 			}
 		}
-		if (gameState == 1) {
+		if (gameState == GameState.GAMEISRUNNING) {
 			if (GUI.Button(new Rect(875*scaleX, 20*scaleY, 60*scaleY, 60*scaleY) ,string.Empty,"buttonpause")) {
 				goPause();
 			}
@@ -263,19 +263,19 @@ public class GameManager : MonoBehaviour
 	
 	public static void gameContinue()
 	{
-		gameState = 1;
+		gameState = GameState.GAMEISRUNNING;
 		Time.timeScale = 1;
 	}
 	
 	public static void gamePause()
 	{
-		gameState = 2;
+		gameState = GameState.GAMEONPAUSE;
 		Time.timeScale = 0;
 	}
 	
 	public static void gameOver()
 	{
-		gameState = 3;
+		gameState = GameState.GAMEISOVER;
 		Time.timeScale = 0;
 		isSlowIng = false;
 		WindowSwitch=true;
@@ -297,7 +297,7 @@ public class GameManager : MonoBehaviour
 	
 	public static void gamePass()
 	{
-		gameState = 4;
+		gameState = GameState.GAMEISSUCCESS;
 		Time.timeScale = 0;
 		isSlowIng = false;
 		WindowSwitch=true;
@@ -310,18 +310,18 @@ public class GameManager : MonoBehaviour
 	
 	public static void gameStop()
 	{
-		gameState = 0;
+		gameState = GameState.GAMEONSTOP;
 	}
 	
 	public void setTimeCount(int tValue)
 	{
-		if(gameState==1)
+		if(gameState==GameState.GAMEISRUNNING)
 		{
 			timeCount=tValue;
 		}
 		if(tValue<=0)
 		{
-			if(gameMode==0)
+			if(gameMode==GameMode.Limit)
 			{
 				gamePass();
 			}
@@ -339,7 +339,7 @@ public class GameManager : MonoBehaviour
 			}
 		}
 		
-		if(gameMode==0)
+		if(gameMode==GameMode.Limit)
 		{
 			if(tValue>=50)
 			{
@@ -366,7 +366,7 @@ public class GameManager : MonoBehaviour
 				m_speed=20;
 			}
 		}
-		else if(gameMode==1)
+		else if(gameMode==GameMode.Crazy)
 		{
 			if(tValue>=20)
 			{
@@ -386,7 +386,7 @@ public class GameManager : MonoBehaviour
 	
 	public void AddScore(int point)
 	{
-		if (gameState == 1) {
+		if (gameState == GameState.GAMEISRUNNING) {
 			m_score += point;
 			if(m_hiscore<m_score)
 			{

@@ -43,7 +43,7 @@ public class MyPlayer : MonoBehaviour
 		mImpactY = 0;
 		mImpactZ = 0;
 		startTime=DateTime.Now; 
-		if(GameManager.gameMode==0)
+		if(GameManager.gameMode==GameManager.GameMode.Limit)
 		{
 		timeMaxCount=60;
 		}
@@ -76,10 +76,10 @@ public class MyPlayer : MonoBehaviour
 			}
 			return;
 		}
-		if(GameManager.gameState!=1)
+		if(GameManager.gameState!=GameState.GAMEISRUNNING)
 		{
 			startTime=DateTime.Now;
-			if(GameManager.gameState==2)
+			if(GameManager.gameState==GameState.GAMEONPAUSE)
 				startTime-=playedTime;
 			return;
 		}
@@ -146,7 +146,7 @@ public class MyPlayer : MonoBehaviour
 		GameManager.Instance.setTimeCount (tCount);
 		if (tCount <= 0)
 		{
-			if(GameManager.gameMode==0)
+			if(GameManager.gameMode==GameManager.GameMode.Limit)
 			died ();
 			else
 			{

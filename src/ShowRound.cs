@@ -14,7 +14,7 @@ public class ShowRound : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        GameManager.gameState = 0;
+        GameManager.gameState = GameState.GAMEONSTOP;
         // If the game was left paused, deltaTime stays zero and the banner below would never
         // expire.
         if (Time.timeScale == 0f)
