@@ -429,12 +429,12 @@ public class GameManager : MonoBehaviour
 	{
 		if(Application.platform==RuntimePlatform.IPhonePlayer)
 		{
-			UnityIOSKit.ReportScore("point_rank", (int)m_score);
+			UnityIOSKit.ReportScore("point_rank", m_score);
 		}
 		else if(Social.localUser.authenticated)
 		{	
-			Social.ReportScore(m_score, mLeaderboardId, (bool success1) => {
-				if (success1) {
+			Social.ReportScore(m_score, mLeaderboardId, (bool success) => {
+				if (success) {
 					
 				}
 			});

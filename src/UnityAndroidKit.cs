@@ -49,9 +49,7 @@ public static class UnityAndroidKit
     /// </summary>
     public static string getLanguage()
     {
-        string strLanguage = "zh";
-        strLanguage = activity.Call<string>("getLanguage");
-        return strLanguage;
+        return activity.Call<string>("getLanguage");
     }
 
     public static void PurchaseItem(string identifier)
