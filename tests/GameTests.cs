@@ -94,10 +94,10 @@ public class GameTests
 		Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
 		Play("limitmode_en");
 		Assert.Equal("level1", Application.loadedLevelName);
-		Assert.Equal(0, GameManager.gameMode);
+		Assert.Equal(GameManager.GameMode.Limit, GameManager.gameMode);
 		Play("crazymode_en");
 		Assert.Equal("level1", Application.loadedLevelName);
-		Assert.Equal(1, GameManager.gameMode);
+		Assert.Equal(GameManager.GameMode.Crazy, GameManager.gameMode);
 	}
 
 	[Fact]
@@ -106,7 +106,7 @@ public class GameTests
 		GameManager.m_score = 50;
 		string log = Log(() => Play("limitmode_en"));
 		Assert.Contains("InMobi: banner PHONE_SMART_BANNER shown", log);
-		Assert.Equal(1, GameManager.gameState);
+		Assert.Equal(GameState.GAMEISRUNNING, GameManager.gameState);
 		Assert.Equal(0, GameManager.m_score);
 		while (GameObject.FindGameObjectWithTag("rocket") == null)
 			Application.Frame(Step);
@@ -117,9 +117,9 @@ public class GameTests
 		Input.acceleration = new Vector3(0.5f, 0, -0.85f);
 		Run(1);
 		Assert.Null(Player);
-		Assert.Equal(1, GameManager.gameState);
+		Assert.Equal(GameState.GAMEISRUNNING, GameManager.gameState);
 		Run(3);
-		Assert.Equal(3, GameManager.gameState);
+		Assert.Equal(GameState.GAMEISOVER, GameManager.gameState);
 		Assert.Contains("texture gameOverWindowBG_en", GUI.drawn);
 	}
 
@@ -128,15 +128,15 @@ public class GameTests
 	{
 		Play("crazymode_en");
 		Run(2.9f);
-		Assert.Equal(0, GameManager.gameState);
+		Assert.Equal(GameState.GAMEONSTOP, GameManager.gameState);
 		Run(0.2f);
-		Assert.Equal(1, GameManager.gameState);
+		Assert.Equal(GameState.GAMEISRUNNING, GameManager.gameState);
 		Tap("timer");
 		ClockGone(30);
 		Assert.Equal(100, GameManager.m_score);
 		Assert.Equal(1, GameManager.crazyCount);
 		Run(0.1f);
-		Assert.Equal(0, GameManager.gameState);
+		Assert.Equal(GameState.GAMEONSTOP, GameManager.gameState);
 		Assert.Equal(27, GameManager.Instance.now_speed);
 	}
 
@@ -148,10 +148,10 @@ public class GameTests
 		ClockGone(25);
 		Input.keyDown = KeyCode.Escape;
 		Application.Frame(Step);
-		Assert.Equal(2, GameManager.gameState);
+		Assert.Equal(GameState.GAMEONPAUSE, GameManager.gameState);
 		Assert.Equal(0, Time.timeScale);
 		Tap("contiune_en");
-		Assert.Equal(1, GameManager.gameState);
+		Assert.Equal(GameState.GAMEISRUNNING, GameManager.gameState);
 		Assert.Equal(1, Time.timeScale);
 		Application.Frame(Step);
 		Assert.Equal(14, GameManager.Instance.now_speed);
@@ -182,7 +182,7 @@ public class GameTests
 		Play("limitmode_en");
 		Tap("timer");
 		Application.Frame(Step);
-		Assert.Equal(2, GameManager.gameState);
+		Assert.Equal(GameState.GAMEONPAUSE, GameManager.gameState);
 		Assert.Contains("button buttonok_en", GUI.drawn);
 	}
 
@@ -213,10 +213,10 @@ public class GameTests
 		Tap("trayagain_en");
 		Application.Frame(Step);
 		Assert.Equal("level1", Application.loadedLevelName);
-		Assert.Equal(1, GameManager.gameState);
+		Assert.Equal(GameState.GAMEISRUNNING, GameManager.gameState);
 		Assert.Equal(0, GameManager.m_score);
 		string[] runs = Log(() => { ClockGone(59); Run(0.5f); }).Split("submitted");
-		Assert.Equal(4, GameManager.gameState);
+		Assert.Equal(GameState.GAMEISSUCCESS, GameManager.gameState);
 		Assert.Equal(2, runs.Length);
 	}
 
